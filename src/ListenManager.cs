@@ -35,22 +35,19 @@ public class ListenManager : MonoBehaviour
         plant = int.Parse(msg[0].ToString());
         phase = int.Parse(msg[1].ToString());
         switch (plant) {
-            case 1: {
+            case 1:
+            case 2:
+            case 3: {
                 ob = Instantiate(
-                        summon1,
+                        plant == 1 ? summon1 : plant == 2 ? summon2 : summon3,
                         new Vector3(0.0f,0.0f,0.0f),
                         Quaternion.Euler(-90.0f, 0.0f, 150.0f)
                     );
                 // Summoner1 receives this by SendMessage, so the method name must match exactly.
                 ob.SendMessage("SetCurrentModel", phase+"");
-                // GrowUp stops at this stage; kinds other than 1 leave it at 0, so they never
-                // grow.
+                // GrowUp stops at this stage, the last that the summoner knows.
                 maxPhase = 4;
                 }
-                break;
-            case 2:
-                break;
-            case 3:
                 break;
             default: break;
         }

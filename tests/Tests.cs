@@ -28,7 +28,8 @@ public class ExampleTests
     [Fact]
     public void PlantInitShowsTheStageAndResetsTheCamera()
     {
-        Assert.Equal(new[] { "model: Plant1 stage 3; " + Reset }, Run("ListenManager PlantInit 13"));
+        Assert.Equal(new[] { "model: Plant1 stage 3; " + Reset, "model: Plant3 stage 2; " + Reset },
+            Run("ListenManager PlantInit 13", "ListenManager PlantInit 32"));
     }
 
     [Fact]
