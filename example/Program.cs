@@ -1,6 +1,6 @@
 // The host's part: builds the scene as the Unity scene would, then reads one frame a line from
-// standard input (`OBJECT METHOD [ARG]` or `touch PHASE X Y DX DY [PHASE X Y DX DY]`) and prints
-// the plant model and the camera after each.
+// standard input (`OBJECT METHOD [ARG]` or `touch PHASE X Y DX DY [PHASE X Y DX DY]`), ends the frame
+// and prints the plant model and the camera after each.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -46,6 +46,7 @@ while ((line = Console.ReadLine()) != null)
         // Unity logs an exception in a handler and goes on.
         Console.WriteLine("error: " + e.Message);
     }
+    UnityEngine.Object.EndFrame();
     GameObject model = GameObject.FindWithTag("Player");
     Console.WriteLine("model: " + (model == null ? "none" : model.name) + "; camera: " + camera.transform.position
         + " facing " + camera.transform.rotation.eulerAngles.ToString("0.##"));

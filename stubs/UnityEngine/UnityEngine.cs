@@ -23,10 +23,32 @@ namespace UnityEngine
             return copy;
         }
 
+        // As in Unity, Destroy waits until the end of the frame: until then the object stays in the scene.
         public static void Destroy(GameObject obj)
         {
-            GameObject.scene.Remove(obj);
+            pending.Add(obj);
         }
+
+        private static readonly List<GameObject> pending = new List<GameObject>();
+        private bool destroyed;
+
+        // The host calls this at the end of each frame.
+        public static void EndFrame()
+        {
+            foreach (GameObject obj in pending)
+            {
+                GameObject.scene.Remove(obj);
+                obj.destroyed = true;
+            }
+            pending.Clear();
+        }
+
+        // As in Unity, a destroyed object compares equal to null.
+        public static bool operator ==(Object x, Object y) =>
+            ReferenceEquals(x?.destroyed == false ? x : null, y?.destroyed == false ? y : null);
+        public static bool operator !=(Object x, Object y) => !(x == y);
+        public override bool Equals(object other) => base.Equals(other);
+        public override int GetHashCode() => base.GetHashCode();
     }
 
     public class GameObject : Object
