@@ -22,14 +22,15 @@ public class Summoner1 : MonoBehaviour
     {
         int phaseNum = int.Parse(msg);
 
-        // Only one model carries the Player tag at a time. The old one is destroyed before the new
-        // stage is spawned.
+        // Only one active model carries the Player tag at a time. The old one is deactivated and
+        // destroyed before the new stage is spawned.
         GameObject g = GameObject.FindGameObjectWithTag("Player");
         switch (phaseNum) {
             case 1: {
                 if(g != null) {
-                    // Destroy waits until the end of the frame, so for the rest of this frame the
-                    // old model can still be found by its tag.
+                    // Destroy waits until the end of the frame, so the old model is deactivated
+                    // first: the camera's tag search then finds only the new one.
+                    g.SetActive(false);
                     Destroy(g);
                 }
                 // Every stage uses the same position and rotation as the summoner in
@@ -43,6 +44,7 @@ public class Summoner1 : MonoBehaviour
                 break;
             case 2: {
                 if(g != null) {
+                    g.SetActive(false);
                     Destroy(g);
                 }
                 Instantiate(
@@ -54,6 +56,7 @@ public class Summoner1 : MonoBehaviour
                 break;
             case 3: {
                 if(g != null) {
+                    g.SetActive(false);
                     Destroy(g);
                 }
                 Instantiate(
@@ -65,6 +68,7 @@ public class Summoner1 : MonoBehaviour
                 break;
             case 4: {
                 if(g != null) {
+                    g.SetActive(false);
                     Destroy(g);
                 }
                 Instantiate(

@@ -48,11 +48,14 @@ public class ExampleTests
     public void OneFingerOrbitsOnlyAroundAPlant()
     {
         string[] output = Run("touch Began 100 100 0 0", "touch Moved 150 100 50 0", "ListenManager PlantInit 13",
-            "touch Began 100 100 0 0", "touch Moved 150 100 50 0", "touch Moved 200 100 50 0");
+            "touch Began 100 100 0 0", "touch Moved 150 100 50 0", "touch Moved 200 100 50 0",
+            "ListenManager GrowUp", "touch Moved 250 100 50 0");
         Assert.Equal("model: none; " + Unmoved, output[1]);
         // Each frame counts the finger's movement up to the frame before, so only the second Moved turns.
         Assert.Equal("model: Plant1 stage 3; " + Reset, output[4]);
         Assert.Equal("model: Plant1 stage 3; camera: (2.35, 4.23, -8.75) facing (25, -15, 0)", output[5]);
+        // The camera follows the grown model, not the old one that is destroyed at the frame's end.
+        Assert.Equal("model: Plant1 stage 4; camera: (2.35, 4.23, -8.75) facing (25, -15, 0)", output[7]);
     }
 
     [Fact]
