@@ -11,8 +11,8 @@ public class PlantRotate : MonoBehaviour
     private Vector2 deltaPos2;
 
     public float c = 0;
-    private float a = 0;
-    private float b = 0;
+    private float yaw = 0;
+    private float pitch = 0;
 
     public GameObject flower = null;
 
@@ -48,11 +48,11 @@ public class PlantRotate : MonoBehaviour
             else if (touch1.phase == TouchPhase.Moved)
             {
                 nowPos = touch1.position - touch1.deltaPosition;
-                // Yaw a and pitch b build up in degrees. With speed 0.3, a 100 pixel drag turns
+                // Yaw and pitch build up in degrees. With speed 0.3, a 100 pixel drag turns
                 // the camera 30 degrees.
                 deltaPos = (nowPos - prePos) * speed;
-                a += deltaPos.x;
-                b += deltaPos.y;
+                yaw += deltaPos.x;
+                pitch += deltaPos.y;
                 NewSetCameraPosition();
                 // Moving the baseline forward makes each frame add only its own movement.
                 prePos = nowPos;
@@ -140,27 +140,27 @@ public class PlantRotate : MonoBehaviour
         // model.
         flower = GameObject.FindWithTag("Player");
         Vector3 delta = this.transform.position - flower.transform.position;
-        a = 0;
+        yaw = 0;
         // Starts at yaw 0 and pitch 25 degrees, keeping the camera's current distance.
-        b = 25;
+        pitch = 25;
         c = delta.magnitude;
         NewSetCameraPosition();
     }
 
     private void NewSetCameraPosition() {
         Vector3 setPos = new Vector3();
-        // Places the camera on a sphere around the origin using spherical coordinates. With a=0,
-        // b=0 and c=10, the camera sits at (0,0,-10) facing +z.
-        setPos.x = c*Mathf.Sin(a*Mathf.Deg2Rad)*Mathf.Cos(b*Mathf.Deg2Rad);
-        setPos.y = c*Mathf.Sin(b*Mathf.Deg2Rad);
-        setPos.z = c*Mathf.Cos(b*Mathf.Deg2Rad)*Mathf.Cos(a*Mathf.Deg2Rad)*-1;
+        // Places the camera on a sphere around the origin using spherical coordinates. With yaw 0,
+        // pitch 0 and c=10, the camera sits at (0,0,-10) facing +z.
+        setPos.x = c*Mathf.Sin(yaw*Mathf.Deg2Rad)*Mathf.Cos(pitch*Mathf.Deg2Rad);
+        setPos.y = c*Mathf.Sin(pitch*Mathf.Deg2Rad);
+        setPos.z = c*Mathf.Cos(pitch*Mathf.Deg2Rad)*Mathf.Cos(yaw*Mathf.Deg2Rad)*-1;
         this.transform.SetPositionAndRotation(setPos, GetNewCameraRotation());
     }
 
     private Quaternion GetNewCameraRotation() {
         Quaternion setRot = Quaternion.identity;
-        // Turns the camera back toward the origin: pitch matches b and yaw is the negative of a.
-        setRot.eulerAngles = new Vector3(b, a*-1, 0);
+        // Turns the camera back toward the origin: it takes the orbit's pitch and the negated yaw.
+        setRot.eulerAngles = new Vector3(pitch, yaw*-1, 0);
         return setRot;
     }
 
