@@ -109,7 +109,7 @@ public class PlantRotate : MonoBehaviour
                 deltaPos = prePos - prePos2;
                 deltaPos2 = nowPos - nowPos2;
                 // This is the change in the left-to-right finger offset. Spreading the fingers
-                // gives a positive x.
+                // gives a negative x, and pinching them a positive one.
                 Vector2 getDistance = (deltaPos2 - deltaPos) * zoomSpeed;
                 if(getDistance.x > 0) {
                     // The distance c is held between 10 and 20 units. A positive x adds the
